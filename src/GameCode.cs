@@ -89,7 +89,7 @@ public class GameCode : MonoBehaviour
     public int breed5Active = 0;
 
     /// <summary>
-    /// Roll from 1 to 100 against the stall type's breedChance; at or below the chance the breed
+    /// Roll from 1 to 100 against the stall's barnPercent; at or below the chance the breed
     /// succeeds.
     /// </summary>
     public int breedRandom = 0;
@@ -757,15 +757,15 @@ public class GameCode : MonoBehaviour
     }
 
     /// <summary>
-    /// The roll uses livestockData.breedChance for the stall's type. breedChance is shared by every
-    /// stall holding that type, not tracked per stall.
+    /// The roll uses the stall's own breed chance, barnPercent[breedChanceValue], which feeding
+    /// raises and the stall shows.
     /// </summary>
     public void calculateBreedSuccess()
     {
         // Random.Range(int,int) excludes its upper bound, so this gives 1 to 99; a 100% chance
         // always succeeds and 0% never does.
         breedRandom = Random.Range(0,99)+1;
-        if(breedRandom <= livestockData[barn[breedChanceValue]-1].breedChance)//successful breed output
+        if(breedRandom <= barnPercent[breedChanceValue])//successful breed output
         {
             for(int i=0;i<5;i++)
             {

@@ -12,8 +12,8 @@ public class livestock : ScriptableObject
     public string lsName;
     public int baseBreedChance;
     /// <summary>
-    /// Working breed chance used by breed rolls; reset to baseBreedChance after each purchase,
-    /// placement or birth.
+    /// Working breed chance; reset to baseBreedChance after each purchase, placement or birth.
+    /// Breed rolls use the stall's own chance in GameCode.barnPercent instead.
     /// </summary>
     public int breedChance;
     public int feedChance;
