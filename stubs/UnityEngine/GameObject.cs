@@ -129,6 +129,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        internal Action update;
         internal readonly List<Repeating> repeating = new List<Repeating>();
 
         internal sealed class Repeating

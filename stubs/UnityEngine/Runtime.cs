@@ -101,6 +101,7 @@ namespace UnityEngine
                 if (!script.started && script.gameObject.activeInHierarchy)
                 {
                     script.started = true;
+                    script.update = script.Method("Update");
                     script.Method("Start")?.Invoke();
                 }
             }
@@ -108,7 +109,7 @@ namespace UnityEngine
             {
                 if (script.started && script.gameObject.activeInHierarchy)
                 {
-                    script.Method("Update")?.Invoke();
+                    script.update?.Invoke();
                 }
             }
             foreach (MonoBehaviour script in scripts)
