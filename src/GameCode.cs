@@ -847,6 +847,7 @@ public class GameCode : MonoBehaviour
                         Debug.Log("Max cow gained. "+cowTypeRandom.ToString()+" cow random");
                     }
                     barnOwnedCount = cowRegCount+cowPlusCount+cowMaxCount;
+                    livestockCount++;
                     // Resets the shared breedChance for every stall holding this type, not just
                     // this stall.
                     livestockData[barn[0]-1].breedChance = livestockData[barn[0]-1].baseBreedChance;
@@ -893,6 +894,7 @@ public class GameCode : MonoBehaviour
                         Debug.Log("Max cow gained. "+cowTypeRandom.ToString()+" cow random");
                     }
                     barnOwnedCount = cowRegCount+cowPlusCount+cowMaxCount;
+                    livestockCount++;
                     livestockData[barn[1]-1].breedChance = livestockData[barn[1]-1].baseBreedChance;
                     barnPercent[1] = livestockData[barn[1]-1].baseBreedChance;
                     barnWorking[1] = 0;
@@ -936,6 +938,7 @@ public class GameCode : MonoBehaviour
                         Debug.Log("Max cow gained. "+cowTypeRandom.ToString()+" cow random");
                     }
                     barnOwnedCount = cowRegCount+cowPlusCount+cowMaxCount;
+                    livestockCount++;
                     livestockData[barn[2]-1].breedChance = livestockData[barn[2]-1].baseBreedChance;
                     barnPercent[2] = livestockData[barn[2]-1].baseBreedChance;
                     barnWorking[2] = 0;
@@ -979,6 +982,7 @@ public class GameCode : MonoBehaviour
                         Debug.Log("Max cow gained. "+cowTypeRandom.ToString()+" cow random");
                     }
                     barnOwnedCount = cowRegCount+cowPlusCount+cowMaxCount;
+                    livestockCount++;
                     livestockData[barn[3]-1].breedChance = livestockData[barn[3]-1].baseBreedChance;
                     barnPercent[3] = livestockData[barn[3]-1].baseBreedChance;
                     barnWorking[3] = 0;
@@ -1022,6 +1026,7 @@ public class GameCode : MonoBehaviour
                         Debug.Log("Max cow gained. "+cowTypeRandom.ToString()+" cow random");
                     }
                     barnOwnedCount = cowRegCount+cowPlusCount+cowMaxCount;
+                    livestockCount++;
                     livestockData[barn[4]-1].breedChance = livestockData[barn[4]-1].baseBreedChance;
                     barnPercent[4] = livestockData[barn[4]-1].baseBreedChance;
                     barnWorking[4] = 0;
@@ -1161,8 +1166,6 @@ public class GameCode : MonoBehaviour
          livestockData[barn[buyNumber-1]-1].breedChance = livestockData[barn[buyNumber-1]-1].baseBreedChance;
          purchaseScreen.SetActive(false);
          cowRegCount --;
-         // Placing reduces livestockCount, although the animal is still owned.
-         livestockCount -- ;
          barnOwnedCount --;
          gamePause = 0;
          updateBuyStockScreen();
@@ -1179,7 +1182,6 @@ public class GameCode : MonoBehaviour
          livestockData[barn[buyNumber-1]-1].breedChance = livestockData[barn[buyNumber-1]-1].baseBreedChance;
          purchaseScreen.SetActive(false);
          cowPlusCount --;
-         livestockCount -- ;
          barnOwnedCount --;
          gamePause = 0;
          updateBuyStockScreen();
@@ -1196,7 +1198,6 @@ public class GameCode : MonoBehaviour
          livestockData[barn[buyNumber-1]-1].breedChance = livestockData[barn[buyNumber-1]-1].baseBreedChance;
          purchaseScreen.SetActive(false);
          cowMaxCount --;
-         livestockCount -- ;
          barnOwnedCount --;
          gamePause = 0;
          updateBuyStockScreen();

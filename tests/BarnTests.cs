@@ -209,7 +209,7 @@ public sealed class BarnTests : IDisposable
         NewGame();
         Play("HUD/Buy", "Shop/Buy Regular", "Shop/Buy Plus", "Shop/Buy Max", "Shop/Close");
         Play("Stall 1/Buy", "Shop/Place Regular", "Stall 2/Buy", "Shop/Place Plus", "Stall 3/Buy", "Shop/Place Max");
-        Shows("HUD/Barnyard  \"0\"", "Stall 1/Regular Cow", "Stall 2/Plus Cow", "Stall 3/Max Cow", "Stall 2/Status  \"Breed chance: 30%\"");
+        Shows("HUD/Barnyard  \"0\"", "Stall 1/Regular Cow", "Stall 2/Plus Cow", "Stall 3/Max Cow", "Stall 2/Status  \"Breed chance: 30%\"", "Stall 1/Sell  [button]");
         Hides("Shop");
     }
 
@@ -287,7 +287,7 @@ public sealed class BarnTests : IDisposable
         Assert.Contains(Screen(), line => line.StartsWith("Stall 1/Status  \"Reproducing: 9"));
         Hides("Stall 1/Result");
         Play("wait 6");
-        Shows("HUD/Barnyard  \"1\"", "Stall 1/Status  \"Breed chance: 0%\"", "Stall 1/Breed  [button]");
+        Shows("HUD/Barnyard  \"1\"", "Stall 1/Status  \"Breed chance: 0%\"", "Stall 1/Breed  [button]", "Stall 1/Sell  [button]");
         Assert.Equal((0, 1, 0), (game.cowRegCount, game.cowPlusCount, game.cowMaxCount));
     }
 
