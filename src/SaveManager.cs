@@ -31,7 +31,7 @@ public static class SaveManager
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
-            FileStream file = new FileStream(saveFilePath, FileMode.Open);
+            using FileStream file = new FileStream(saveFilePath, FileMode.Open);
             SaveData data = bf.Deserialize(file) as SaveData;
             file.Close();
             return data;
