@@ -1071,7 +1071,6 @@ public class GameCode : MonoBehaviour
                 cowRegCount++;
                 livestockCount++;
                 barnOwnedCount++;
-                gamePause = 0;
                 updateBuyStockScreen();
                 updateDisplay();
             }
@@ -1104,7 +1103,6 @@ public class GameCode : MonoBehaviour
                 cowPlusCount++;
                 livestockCount++;
                 barnOwnedCount++;
-                gamePause = 0;
                 updateBuyStockScreen();
                 updateDisplay();
             }
@@ -1135,7 +1133,6 @@ public class GameCode : MonoBehaviour
                 cowMaxCount++;
                 livestockCount++;
                 barnOwnedCount++;
-                gamePause = 0;
                 updateBuyStockScreen();
                 updateDisplay();
             }
