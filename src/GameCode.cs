@@ -762,9 +762,9 @@ public class GameCode : MonoBehaviour
     /// </summary>
     public void calculateBreedSuccess()
     {
-        // Random.Range(int,int) excludes its upper bound, so this gives 1 to 99; a 100% chance
+        // Random.Range(int,int) excludes its upper bound, so this gives 1 to 100; a 100% chance
         // always succeeds and 0% never does.
-        breedRandom = Random.Range(0,99)+1;
+        breedRandom = Random.Range(0,100)+1;
         if(breedRandom <= barnPercent[breedChanceValue])//successful breed output
         {
             for(int i=0;i<5;i++)
@@ -829,8 +829,8 @@ public class GameCode : MonoBehaviour
                 if (stall1BreedTimer >= 100)//spawn cow for stall
                 {
                     // Type split, e.g. plusChance 20 and maxChance 5: 1-75 regular, 76-95 plus,
-                    // 96-99 max. Since the roll tops out at 99, a max chance of 1 never hits.
-                    cowTypeRandom = Random.Range(0,99)+1;
+                    // 96-100 max.
+                    cowTypeRandom = Random.Range(0,100)+1;
                     if(cowTypeRandom <= 100 - livestockData[barn[0]-1].plusChance - livestockData[barn[0]-1].maxChance)//regular cow 
                     {
                         cowRegCount ++;
@@ -877,7 +877,7 @@ public class GameCode : MonoBehaviour
                 }
                 if (stall2BreedTimer >= 100)//spawn cow for stall
                 {
-                    cowTypeRandom = Random.Range(0,99)+1;
+                    cowTypeRandom = Random.Range(0,100)+1;
                     if(cowTypeRandom <= 100 - livestockData[barn[1]-1].plusChance - livestockData[barn[1]-1].maxChance)//regular cow 
                     {
                         cowRegCount ++;
@@ -921,7 +921,7 @@ public class GameCode : MonoBehaviour
                 }
                 if (stall3BreedTimer >= 100)//spawn cow for stall
                 {
-                    cowTypeRandom = Random.Range(0,99)+1;
+                    cowTypeRandom = Random.Range(0,100)+1;
                     if(cowTypeRandom <= 100 - livestockData[barn[2]-1].plusChance - livestockData[barn[2]-1].maxChance)//regular cow 
                     {
                         cowRegCount ++;
@@ -965,7 +965,7 @@ public class GameCode : MonoBehaviour
                 }
                 if (stall4BreedTimer >= 100)//spawn cow for stall
                 {
-                    cowTypeRandom = Random.Range(0,99)+1;
+                    cowTypeRandom = Random.Range(0,100)+1;
                     if(cowTypeRandom <= 100 - livestockData[barn[3]-1].plusChance - livestockData[barn[3]-1].maxChance)//regular cow 
                     {
                         cowRegCount ++;
@@ -1009,7 +1009,7 @@ public class GameCode : MonoBehaviour
                 }
                 if (stall5BreedTimer >= 100)//spawn cow for stall
                 {
-                    cowTypeRandom = Random.Range(0,99)+1;
+                    cowTypeRandom = Random.Range(0,100)+1;
                     if(cowTypeRandom <= 100 - livestockData[barn[4]-1].plusChance - livestockData[barn[4]-1].maxChance)//regular cow 
                     {
                         cowRegCount ++;
