@@ -564,8 +564,10 @@ public class GameCode : MonoBehaviour
             cowRegCount = 0;
             cowPlusCount = 0;
             cowMaxCount = 0;
+            livestockCount = livestockCount-barnOwnedCount;
             barnOwnedCount = 0;
             updateText();
+            updateStalls();
         }
     }
 
