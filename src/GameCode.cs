@@ -1228,9 +1228,10 @@ public class GameCode : MonoBehaviour
                 gameMoney = gameMoney+livestockData[2].sellCost;
                 population = population+livestockData[2].popPercent;
             }
-            // Only the type is cleared; barnPercent and barnWorking stay until the stall is filled
+            // The type and breed chance are cleared; barnWorking stays until the stall is filled
             // again.
             barn[value] = 0;
+            barnPercent[value] = 0;
             livestockCount --;
             updateDisplay();
         }
