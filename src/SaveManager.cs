@@ -33,7 +33,6 @@ public static class SaveManager
             bf.Binder = new SaveDataBinder();
             using FileStream file = new FileStream(saveFilePath, FileMode.Open);
             SaveData data = bf.Deserialize(file) as SaveData;
-            file.Close();
             return data;
         }
         else
