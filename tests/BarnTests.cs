@@ -60,7 +60,6 @@ public sealed class BarnTests : IDisposable
         Play("Title/Enter Barn", "Splash/New Game");
     }
 
-    // Job 1
     [Fact]
     public void TitleEntersTheBarnAndQuits()
     {
@@ -78,7 +77,6 @@ public sealed class BarnTests : IDisposable
         Assert.True(Application.hasQuit);
     }
 
-    // Job 2
     [Fact]
     public void BarnStartsPausedOnTheSplashWithContinueOnlyForASave()
     {
@@ -93,7 +91,6 @@ public sealed class BarnTests : IDisposable
         Shows("Splash/Continue  [button]");
     }
 
-    // Job 3
     [Fact]
     public void NewGameStartsOverAndRunsTheClock()
     {
@@ -104,7 +101,6 @@ public sealed class BarnTests : IDisposable
         Assert.Equal(new[] { 0, 0, 0, 0, 0 }, game.barn);
     }
 
-    // Job 4
     [Fact]
     public void ContinueLoadsTheSaveOnlyOnTheFirstClose()
     {
@@ -122,7 +118,6 @@ public sealed class BarnTests : IDisposable
         Hides("Splash");
     }
 
-    // Job 5
     [Fact]
     public void SaveAndLoadRestoreEverySavedField()
     {
@@ -175,7 +170,6 @@ public sealed class BarnTests : IDisposable
         Assert.Throws<SerializationException>(() => SaveManager.LoadPlayerData());
     }
 
-    // Job 6
     [Fact]
     public void BuyCowsIntoTheBarnyardAndIntoAStall()
     {
@@ -202,7 +196,6 @@ public sealed class BarnTests : IDisposable
         Assert.Equal(0, game.barn[0]);
     }
 
-    // Job 7
     [Fact]
     public void PlaceBarnyardCowsIntoStalls()
     {
@@ -224,7 +217,6 @@ public sealed class BarnTests : IDisposable
         Shows("Shop/Place Regular  [button]", "Shop/Place Plus  [locked]", "Shop/Place Max  [locked]");
     }
 
-    // Job 8
     [Fact]
     public void SellAStallCow()
     {
@@ -244,7 +236,6 @@ public sealed class BarnTests : IDisposable
         Assert.Equal((19000, 1, 1), (game.gameMoney, game.barn[0], game.livestockCount));
     }
 
-    // Job 9
     [Fact]
     public void FeedingRaisesTheBreedChanceAfterTheCutscene()
     {
@@ -270,7 +261,6 @@ public sealed class BarnTests : IDisposable
         Shows("Stall 1/Status  \"Breed chance: 100%\"", "Stall 1/Full Circle");
     }
 
-    // Job 10
     [Fact]
     public void AStallFedToOneHundredBreedsAndGivesACalf()
     {
@@ -301,7 +291,6 @@ public sealed class BarnTests : IDisposable
         Assert.Equal(0, game.barnWorking[0]);
     }
 
-    // Job 11
     [Fact]
     public void TheClockRunsAndTheDaysEndSellsTheBarnyard()
     {
@@ -312,7 +301,6 @@ public sealed class BarnTests : IDisposable
         Shows("HUD/Time  \"12 A\"", "HUD/Day  \"1\"", "HUD/Money  \"17,000\"", "HUD/Barnyard  \"0\"");
     }
 
-    // Job 12
     [Fact]
     public void StaminaIsSpentAndComesBack()
     {
@@ -336,7 +324,6 @@ public sealed class BarnTests : IDisposable
         Assert.Equal(0, game.stamina);
     }
 
-    // Job 13
     [Fact]
     public void TheBreedChanceDecaysToTheBaseAndStops()
     {
@@ -352,7 +339,6 @@ public sealed class BarnTests : IDisposable
         Shows("Stall 1/Status  \"Breed chance: 40%\"");
     }
 
-    // Job 14
     [Fact]
     public void HelpOpensAndClosesAndQuitEndsTheGame()
     {
