@@ -15,8 +15,7 @@ public static class SaveManager
         // FileMode.Create truncates any existing save, so a failed Serialize can leave a partial
         // file behind.
         FileStream file = new FileStream(Application.persistentDataPath + "/bmsave.vas", FileMode.Create);
-        SaveData data = new SaveData(gamecode);
-        bf.Serialize(file, data);
+        bf.Serialize(file, new SaveData(gamecode));
         file.Close();
     }
 
@@ -32,8 +31,7 @@ public static class SaveManager
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
             using FileStream file = new FileStream(saveFilePath, FileMode.Open);
-            SaveData data = bf.Deserialize(file) as SaveData;
-            return data;
+            return bf.Deserialize(file) as SaveData;
         }
         else
         {
