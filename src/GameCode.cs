@@ -1249,7 +1249,7 @@ public class GameCode : MonoBehaviour
             breedChanceValue = value;
             cutScene.SetActive(true);
             csBarActive = 1;
-            csTimer = 100;
+            csTimer = maxCsBar;
             breedOrFeed = 1;
             // Matches i against barn[value], so cutscene child index equals the stall type (1-3).
             // Feed uses the same type offset by 3.
@@ -1271,7 +1271,7 @@ public class GameCode : MonoBehaviour
             feedChanceValue = value;
             cutScene.SetActive(true);
             csBarActive = 1;
-            csTimer = 100;
+            csTimer = maxCsBar;
             breedOrFeed = 2;
             for(int i=0;i<5;i++)
             {
