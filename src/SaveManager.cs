@@ -14,9 +14,8 @@ public static class SaveManager
         BinaryFormatter bf = new BinaryFormatter();
         // FileMode.Create truncates any existing save, so a failed Serialize can leave a partial
         // file behind.
-        FileStream file = new FileStream(Application.persistentDataPath + "/bmsave.vas", FileMode.Create);
+        using FileStream file = new FileStream(Application.persistentDataPath + "/bmsave.vas", FileMode.Create);
         bf.Serialize(file, new SaveData(gamecode));
-        file.Close();
     }
 
     /// <summary>
